@@ -97,6 +97,7 @@ public class GMenu : MonoBehaviour {
 
     //Pause Panel
     public void PauseReplay() {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Game");
 
     }
