@@ -1,6 +1,6 @@
 using System;
-using System.Collections;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
@@ -28,10 +28,19 @@ public class MenuTests : GameTest
 
         using (FileStream file = File.Create(Application.persistentDataPath + "/GameData.dat"))
         {
-            new BinaryFormatter().Serialize(file, new ArrayList { 1 });
+            new BinaryFormatter().Serialize(file, new Foreign());
         }
         Load("Start");
-        Assert.Equal((false, 0), (Base.instance.levels[5], Base.instance.currentLevel));
+        Assert.Equal((false, false, 0), (Foreign.built, Base.instance.levels[5], Base.instance.currentLevel));
+    }
+
+    [Serializable]
+    class Foreign
+    {
+        public static bool built;
+
+        [OnDeserialized]
+        void Built(StreamingContext context) { built = true; }
     }
 
     [Fact]
