@@ -49,7 +49,7 @@ namespace UnityEngine
         public static bool Click(string name)
         {
             List<GameObject> found = objects.FindAll(g => g.inScene && g.name == name && !(g.GetComponent<Button>() is null));
-            GameObject target = found.Find(g => g.activeInHierarchy && g.GetComponent<Button>().enabled);
+            GameObject target = found.Find(g => g.inPlay && g.GetComponent<Button>().enabled);
             if (!(target is null))
             {
                 EventSystem.current.currentSelectedGameObject = target;
@@ -89,7 +89,7 @@ namespace UnityEngine
             foreach (GameObject g in objects.ToArray())
             {
                 Rigidbody2D body = g.GetComponent<Rigidbody2D>();
-                if (g.inScene && g.activeInHierarchy && !(body is null)) g.transform.position += (Vector3)(body.velocity * Time.deltaTime);
+                if (g.inPlay && !(body is null)) g.transform.position += (Vector3)(body.velocity * Time.deltaTime);
             }
             Contacts();
 
@@ -100,7 +100,7 @@ namespace UnityEngine
             pressed.Clear();
         }
 
-        static bool Runs(MonoBehaviour b) { return b && b.enabled && b.gameObject.inScene && b.gameObject.activeInHierarchy; }
+        static bool Runs(MonoBehaviour b) { return b && b.enabled && b.gameObject.inPlay; }
 
         static List<MonoBehaviour> Behaviours()
         {
@@ -129,11 +129,18 @@ namespace UnityEngine
             routines.Add(r);
         }
 
-        static void Contacts()
+        // The enabled colliders on objects in play, for contacts and ray casts.
+        internal static List<Collider2D> Colliders()
         {
             List<Collider2D> colliders = new List<Collider2D>();
             foreach (GameObject g in objects.ToArray())
-                if (g.inScene && g.activeInHierarchy) foreach (Component c in g.components) if (c is Collider2D col && col.enabled && !c.destroyed) colliders.Add(col);
+                if (g.inPlay) foreach (Component c in g.components) if (c is Collider2D col && col.enabled && !c.destroyed) colliders.Add(col);
+            return colliders;
+        }
+
+        static void Contacts()
+        {
+            List<Collider2D> colliders = Colliders();
 
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)

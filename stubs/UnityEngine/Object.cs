@@ -26,7 +26,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)(Object)Engine.Clone(original as GameObject, position); }
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (GameObject g in Engine.objects) if (g.inScene && g.activeInHierarchy && g.GetComponent<T>() is T found) return found;
+            foreach (GameObject g in Engine.objects) if (g.inPlay && g.GetComponent<T>() is T found) return found;
             return null;
         }
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
@@ -51,6 +51,9 @@ namespace UnityEngine
         }
 
         internal bool activeInHierarchy { get { return activeSelf && (transform.parentT is null || transform.parentT.gameObject.activeInHierarchy); } }
+
+        // In a scene (not a prefab) and active: it runs, touches and is found.
+        internal bool inPlay { get { return inScene && activeInHierarchy; } }
 
         public void SetActive(bool value)
         {
@@ -79,7 +82,7 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            return Engine.objects.Find(g => g.inScene && g.activeInHierarchy && g.tag == tag);
+            return Engine.objects.Find(g => g.inPlay && g.tag == tag);
         }
     }
 

@@ -51,17 +51,13 @@ namespace UnityEngine
         {
             Vector2 d = direction.normalized;
             RaycastHit2D best = new RaycastHit2D();
-            foreach (GameObject g in Engine.objects.ToArray())
+            foreach (Collider2D col in Engine.Colliders())
             {
-                if (!g.inScene || !g.activeInHierarchy || (layerMask & (1 << g.layer)) == 0) continue;
-                foreach (Component c in g.components)
-                {
-                    if (!(c is Collider2D col) || !col.enabled || col.destroyed) continue;
-                    Bounds b = col.bounds;
-                    float near = 0, far = distance;
-                    if (!Slab(origin.x, d.x, b.min.x, b.max.x, ref near, ref far) || !Slab(origin.y, d.y, b.min.y, b.max.y, ref near, ref far)) continue;
-                    if (best.collider is null || near < best.distance) best = new RaycastHit2D { collider = col, distance = near, point = origin + d * near };
-                }
+                if ((layerMask & (1 << col.gameObject.layer)) == 0) continue;
+                Bounds b = col.bounds;
+                float near = 0, far = distance;
+                if (!Slab(origin.x, d.x, b.min.x, b.max.x, ref near, ref far) || !Slab(origin.y, d.y, b.min.y, b.max.y, ref near, ref far)) continue;
+                if (best.collider is null || near < best.distance) best = new RaycastHit2D { collider = col, distance = near, point = origin + d * near };
             }
             return best;
         }
