@@ -167,9 +167,10 @@ public class MenuTests : GameTest
     [Fact]
     public void TheHostExamplePlaysTypedCommands()
     {
-        Console.SetIn(new StringReader("click GoLevelMenu\nclick LBtn1\nhold D 1\nkey Escape\nclick Nowhere\njump\n"));
+        Console.SetIn(new StringReader("click GoLevelMenu\nclick LBtn2\nclick LBtn1\nhold D 1\nkey Escape\nclick Nowhere\njump\n"));
         Program.Main();
         Assert.Contains("Scene Level", Output);
+        Assert.Equal(1, Count("Scene Game"));
         Assert.Contains("Level01(Clone) instantiated", Output);
         Assert.Contains("PFire (-2.71, -6.25, 0.00), PWater (-4.53, -6.20, 0.00)", Output);
         Assert.Contains("P_Rate shown", Output);

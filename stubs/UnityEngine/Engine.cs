@@ -21,7 +21,7 @@ namespace UnityEngine
         static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
         static Dictionary<string, Action> builders = new Dictionary<string, Action>();
         internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>();
-        internal static string sceneToLoad;
+        internal static string sceneToLoad, clicked;
         internal static double time;
         internal static bool building;
         static long frame;
@@ -45,17 +45,22 @@ namespace UnityEngine
             return prefab;
         }
 
-        /// <summary>Clicks the Button on the scene object of that name; false when there is none.</summary>
+        /// <summary>Clicks the Button on the scene object of that name in the next frame, after its Start
+        /// calls, as Unity's event system does; false when there is none.</summary>
         public static bool Click(string name)
         {
-            List<GameObject> found = objects.FindAll(g => g.inScene && g.name == name && !(g.GetComponent<Button>() is null));
-            GameObject target = found.Find(g => g.inPlay && g.GetComponent<Button>().enabled);
+            clicked = name;
+            return objects.Exists(g => g.inScene && g.name == name && !(g.GetComponent<Button>() is null));
+        }
+
+        static void ClickNow(string name)
+        {
+            GameObject target = objects.Find(g => g.inPlay && g.name == name && g.GetComponent<Button>() is Button b && b.enabled);
             if (!(target is null))
             {
                 EventSystem.current.currentSelectedGameObject = target;
                 target.GetComponent<Button>().onClick.Invoke();
             }
-            return found.Count > 0;
         }
 
         public static void Reset()
@@ -63,7 +68,7 @@ namespace UnityEngine
             foreach (GameObject g in objects.ToArray()) if (g.transform.parentT is null) DestroyNow(g);
             objects.Clear(); pendingAwake.Clear(); routines.Clear(); dueDestroys.Clear(); contacts.Clear();
             held.Clear(); pressed.Clear();
-            sceneToLoad = null; quit = false; time = 0; frame = 0;
+            sceneToLoad = clicked = null; quit = false; time = 0; frame = 0;
             Time.timeScale = 1; Time.deltaTime = 0;
             EventSystem.current.currentSelectedGameObject = null;
         }
@@ -80,6 +85,7 @@ namespace UnityEngine
 
             List<MonoBehaviour> live = Behaviours();
             foreach (MonoBehaviour b in live) if (Runs(b) && !b.started) { b.started = true; Call(b, "Start"); }
+            if (clicked != null) { ClickNow(clicked); clicked = null; }
             foreach (MonoBehaviour b in live) if (Runs(b) && b.started) Call(b, "Update");
 
             foreach (Routine r in routines.ToArray())
