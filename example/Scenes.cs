@@ -29,7 +29,8 @@ public static class Scenes
         return made;
     }
 
-    static GameObject Prefab(string name, params Type[] components)
+    /// <summary>An object with the components, taken out of the scene to be cloned by Instantiate.</summary>
+    public static GameObject Prefab(string name, params Type[] components)
     {
         return Engine.MakePrefab(Make(name, null, components));
     }

@@ -90,11 +90,6 @@ public abstract class GameTest : IDisposable
         return made;
     }
 
-    protected static GameObject Prefab(string name, params Type[] components)
-    {
-        return Engine.MakePrefab(Scenes.Make(name, null, components));
-    }
-
     protected static bool Playing(Animator animator, string state)
     {
         return animator.GetCurrentAnimatorStateInfo(0).IsName(state);

@@ -15,8 +15,8 @@ public class PlayTests : GameTest
     static SA01 Hazard(GameObject robot)
     {
         SA01 hazard = Trigger("Hazard", robot, typeof(SA01)).GetComponent<SA01>();
-        hazard._InstRDieExpObject = Prefab("RDie");
-        hazard._InstWDieExpObject = Prefab("WDie");
+        hazard._InstRDieExpObject = Scenes.Prefab("RDie");
+        hazard._InstWDieExpObject = Scenes.Prefab("WDie");
         return hazard;
     }
 
@@ -243,7 +243,7 @@ public class PlayTests : GameTest
         SM01 sm = enemy.GetComponent<SM01>();
         (sm.pos_2, sm.pos_1, sm.hDistance, sm.cHealth, sm.layerMask) = (-3, 3, 5, 2, Robots);
         (sm._Attack, sm._splash_L, sm._splash_R, sm._hBar) = (Make("Attack", null), Make("SplashL", null), Make("SplashR", null), Make("Bar", null));
-        sm._InstDeahtGhost = Prefab("Ghost", typeof(Rigidbody2D));
+        sm._InstDeahtGhost = Scenes.Prefab("Ghost", typeof(Rigidbody2D));
         Animator anim = enemy.GetComponent<Animator>();
 
         Run(1.55f);
