@@ -37,6 +37,7 @@ public class BBanner : MonoBehaviour
             // The show time is saved so the one-minute gap still holds after a restart.
             Base.instance.adsTime = System.DateTime.Now;
             Base.instance.Save();
+            RequestInterstitial();
         }
         }
     }

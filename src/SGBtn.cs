@@ -23,8 +23,9 @@ public class SGBtn : MonoBehaviour {
 	
 	void Update () {
 
-        // Each ray without a hit resets the flag, and a hit on anything but a character leaves it
-        // as it was, so only a character on the button keeps the lift down.
+        // The flag is cleared each frame and set only by a character hit, so only a character on
+        // the button keeps the lift down.
+        sBool = false;
         for (int i = 0; i < vArray.Length; i++)
         {
             Vector3 vector = new Vector3(vArray[i], 0.18f, 0);

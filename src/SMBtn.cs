@@ -24,6 +24,7 @@ public class SMBtn : MonoBehaviour {
 	
 	void Update () {
 
+        sBool = false;
         // A ray without a hit clears the flag; the loop stops at the first character hit.
         for (int i = 0; i < vArray.Length; i++)
         {

@@ -26,8 +26,8 @@ public class SMGBtn : MonoBehaviour {
 
     void Update()
     {
-        // A missing btn01 skips its check, leaving sBool from the last frame until btn02 updates
-        // it.
+        // The flag is cleared each frame, so a missing btn01 leaves it to btn02.
+        sBool = false;
         if(btn01) {
             for (int i = 0; i < vArray.Length; i++)
             {
@@ -49,7 +49,7 @@ public class SMGBtn : MonoBehaviour {
         }
 
         // btn02 is checked only if btn01 was not pressed, so one pressed button keeps the lift
-        // down; if neither is assigned the flag never changes.
+        // down; if neither is assigned the lift rises.
         if(btn02 && !sBool)
         {
             for (int i = 0; i < vArray.Length; i++)

@@ -32,6 +32,7 @@ public class SMOBtn : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        sBool = false;
         
         if (btn01)
         {

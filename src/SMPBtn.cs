@@ -32,6 +32,7 @@ public class SMPBtn : MonoBehaviour
 
     void Update()
     {
+        sBool = false;
 
         if (btn01)
         {

@@ -25,6 +25,7 @@ public class SOBtn : MonoBehaviour
 
     void Update()
     {
+        sBool = false;
         for (int i = 0; i < vArray.Length; i++)
         {
             Vector3 SizeVector = new Vector3(vArray[i], 0.18f, 0);

@@ -28,6 +28,7 @@ public class SPBtn : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        sBool = false;
         for (int i = 0; i < vArray.Length; i++)
         {
             Vector3 SizeVector = new Vector3(vArray[i], 0.18f, 0);

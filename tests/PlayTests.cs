@@ -139,6 +139,8 @@ public class PlayTests : GameTest
     {
         Game(0);
         Transform fire = Move.pFire.transform;
+        GameObject box = Make("Box", new Vector3(70, 0, 0), typeof(BoxCollider2D));
+        box.layer = Scenes.PlayerLayer;
         foreach (Type type in new[] { typeof(SGBtn), typeof(SMBtn), typeof(SOBtn), typeof(SPBtn), typeof(SMGBtn), typeof(SMOBtn), typeof(SMPBtn) })
         {
             GameObject lift = Make("Lift", null);
@@ -157,6 +159,25 @@ public class PlayTests : GameTest
                 fire.position = new Vector3(x, 0, 0);
                 Run(1);
                 Assert.InRange(lift.transform.localPosition.y, -1.05f, -1f);
+                fire.position = new Vector3(50, 0, 0);
+                Run(1);
+                Assert.InRange(lift.transform.localPosition.y, 0f, 0.05f);
+            }
+
+            // A box left on the button does not keep the lift down once the robot steps off, nor
+            // does a second button used alone.
+            fire.position = new Vector3(0, 0, 0);
+            Run(1);
+            box.transform.position = fire.position;
+            fire.position = new Vector3(50, 0, 0);
+            Run(1);
+            Assert.InRange(lift.transform.localPosition.y, 0f, 0.05f);
+            box.transform.position = new Vector3(70, 0, 0);
+            if (twoButtons)
+            {
+                button.btn01 = null;
+                fire.position = new Vector3(10, 0, 0);
+                Run(1);
                 fire.position = new Vector3(50, 0, 0);
                 Run(1);
                 Assert.InRange(lift.transform.localPosition.y, 0f, 0.05f);
@@ -253,9 +274,11 @@ public class PlayTests : GameTest
         Assert.InRange(enemy.transform.position.x, 2.85f, 3f);
         Assert.Equal(-1, enemy.transform.localScale.x);
 
-        fire.position = new Vector3(0, 20, 0);
+        fire.position = new Vector3(0, 20.3f, 0);
         Run(0.5f);
         Assert.InRange(enemy.transform.position.x, 1.3f, 1.5f);
+        Assert.Equal(20, enemy.transform.position.y);
+        fire.position = new Vector3(0, 20, 0);
         Assert.Equal(2, anim.speed);
         while (!anim.GetBool("B_Attack"))
         {
@@ -355,6 +378,9 @@ public class PlayTests : GameTest
         Run(0.1f);
         Assert.Equal(1, Count("Interstitial ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX shown"));
         Assert.InRange((DateTime.Now - Base.instance.adsTime).TotalSeconds, 0, 5);
+        Base.instance.adsTime = Base.instance.adsTime.AddMinutes(-1);
+        BBanner.instance.ShowAds();
+        Assert.Equal(2, Count("Interstitial ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX shown"));
         DateTime shown = Base.instance.adsTime;
         Load("Start");
         Assert.Equal(shown, Base.instance.adsTime);
@@ -363,6 +389,6 @@ public class PlayTests : GameTest
         Doors();
         Run(0.1f);
         Assert.True(Move.finishPanel.activeSelf);
-        Assert.Equal(1, Count("Interstitial "));
+        Assert.Equal(2, Count("Interstitial "));
     }
 }
