@@ -12,7 +12,7 @@ public class B_Bullet : MonoBehaviour
         destroyTime -= Time.deltaTime;
         if (destroyTime < 0)
         {
-            GameObject G_DestroyObject = Instantiate(_InstDestroyObject, transform.position, Quaternion.identity) as GameObject;
+            Instantiate(_InstDestroyObject, transform.position, Quaternion.identity);
             Object.Destroy(this.gameObject);
 
         }
@@ -23,7 +23,7 @@ public class B_Bullet : MonoBehaviour
         // Hitting any of these tags ends the bullet early with the same effect.
         if (other.tag == "Ground" || other.tag == "SRed" || other.tag == "SIce" || other.tag == "Spawn")
         {
-            GameObject Clone = Instantiate(_InstDestroyObject, transform.position, Quaternion.identity) as GameObject;
+            Instantiate(_InstDestroyObject, transform.position, Quaternion.identity);
             Object.Destroy(this.gameObject);
 
         }

@@ -15,8 +15,7 @@ public class LInstance : MonoBehaviour {
     {
         // currentLevel indexes SLevel directly, so it must be 0 to 23, with the prefabs in level
         // order.
-        int i = Base.instance.currentLevel;
-        GameObject SLevels = (GameObject)Instantiate(SLevel[i]);
+        Instantiate(SLevel[Base.instance.currentLevel]);
         
     }
 

@@ -94,7 +94,7 @@ public class PMove : MonoBehaviour {
 
         if (Input.GetKeyDown(shoot))
         {
-            GameObject newBullet = Instantiate(bullet, player.transform.position, Quaternion.identity) as GameObject;
+            GameObject newBullet = Instantiate(bullet, player.transform.position, Quaternion.identity);
             newBullet.GetComponent<Rigidbody2D>().velocity = new Vector2(bulletSpeed * player.transform.localScale.x, 0);
         }
     }

@@ -18,7 +18,7 @@ public class R_Bullet : MonoBehaviour
         // Lifetime runs out: the burst appears where the bullet is, as on impact.
         if (destroyTime < 0)
         {
-            GameObject newObj = Instantiate(_InstDestroyObject, transform.position, Quaternion.identity) as GameObject;
+            Instantiate(_InstDestroyObject, transform.position, Quaternion.identity);
             Destroy(gameObject);
         }
         #endregion
@@ -30,7 +30,7 @@ public class R_Bullet : MonoBehaviour
         
         if (other.tag == "Ground" || other.tag == "SRed" || other.tag == "SIce")
         {
-            GameObject newObj = Instantiate(_InstDestroyObject, transform.position, Quaternion.identity) as GameObject;
+            Instantiate(_InstDestroyObject, transform.position, Quaternion.identity);
             Destroy(gameObject);
         }
 
@@ -39,7 +39,7 @@ public class R_Bullet : MonoBehaviour
             Vector3 spawnPosition = other.bounds.center;
             // On a Spawn the burst is placed at the collider's center shifted 0.35 right, not at
             // the bullet, e.g. a center at (2, 1) gives the burst at (2.35, 1).
-            GameObject newObj = Instantiate(_InstDestroyObject, new Vector3(spawnPosition.x + 0.35f, spawnPosition.y, spawnPosition.z), Quaternion.identity) as GameObject;
+            Instantiate(_InstDestroyObject, new Vector3(spawnPosition.x + 0.35f, spawnPosition.y, spawnPosition.z), Quaternion.identity);
             Destroy(gameObject);
         }
 

@@ -29,7 +29,7 @@ public class SA01 : MonoBehaviour
             // The death flag is set on PMove before the character object is destroyed, so PMove
             // learns which character died.
             PMove.instance.pDieStatusFire = true;
-            GameObject newObj = Instantiate(_InstRDieExpObject, other.transform.position, Quaternion.identity) as GameObject;
+            Instantiate(_InstRDieExpObject, other.transform.position, Quaternion.identity);
             Destroy(other.gameObject);
 
         }
@@ -37,7 +37,7 @@ public class SA01 : MonoBehaviour
         if (other.tag == "PWater")
         {
             PMove.instance.pDieStatusWater = true;
-            GameObject newObj = Instantiate(_InstWDieExpObject, other.transform.position, Quaternion.identity) as GameObject;
+            Instantiate(_InstWDieExpObject, other.transform.position, Quaternion.identity);
             Destroy(other.gameObject);
         }
     }

@@ -94,7 +94,7 @@ public class SM01 : MonoBehaviour
                 // whole-number cHealth is expected.
                 if (cHealth == 0)
                 {
-                    GameObject newObj = Instantiate(_InstDeahtGhost, transform.position, Quaternion.identity) as GameObject;
+                    GameObject newObj = Instantiate(_InstDeahtGhost, transform.position, Quaternion.identity);
 
                     // The ghost gets an upward impulse of 5 and faces the same way as the enemy; a
                     // scale other than exactly 1 or -1 skips both.
