@@ -154,7 +154,7 @@ public class SM01 : MonoBehaviour
                     // The y is pinned to the spawn height before moving, so the chase moves
                     // horizontally and keeps the enemy on its row.
                     transform.position = new Vector3(transform.position.x, firstPosition.y, transform.position.z);
-                    transform.position = Vector3.MoveTowards(transform.position, new Vector3(_Player.transform.position.x, transform.position.y, transform.position.z), Time.deltaTime * 3f);
+                    transform.position = Vector3.MoveTowards(transform.position, new Vector3(_Player.transform.position.x, transform.position.y, transform.position.z), Time.deltaTime * moveSpeed);
                 }
 
             }
