@@ -9,7 +9,7 @@ public class CSound : MonoBehaviour {
     public Button Sound;
     AudioSource AudioSource;
     public AudioClip introClip;
-    int i;
+    int soundCount;
 
     void Start()
     {
@@ -26,7 +26,7 @@ public class CSound : MonoBehaviour {
         {
             Sound.image.sprite = SClose;
             // An odd count means muted, so the first press turns music back on.
-            i = 1;
+            soundCount = 1;
         }
 
     }
@@ -36,7 +36,7 @@ public class CSound : MonoBehaviour {
 
         // An even count sets sound to 2 and stops the music; an odd count sets it to 1 and plays.
         // The choice is saved at once.
-        if (i % 2 == 0)
+        if (soundCount % 2 == 0)
         {
             Sound.image.sprite = SClose;
             Base.instance.sound = 2;
@@ -51,7 +51,7 @@ public class CSound : MonoBehaviour {
         }
 
         Base.instance.Save();
-        i++;
+        soundCount++;
 
         }
 

@@ -10,13 +10,13 @@ public class LAnim : MonoBehaviour {
         // Clears a time scale of 0 left over from a pause in the previous scene.
         Time.timeScale = 1;
         // Level number counted from 1: levels 1 to 12 play L01, and 13 to 24 play L02.
-        int i = Base.instance.currentLevel+ 1;
-        if (i >= 0 && i <= 12)
+        int level = Base.instance.currentLevel+ 1;
+        if (level >= 0 && level <= 12)
         {
             Anim.Play("L01");
         }
 
-        if (i >= 13 && i <= 24)
+        if (level >= 13 && level <= 24)
         {
             Anim.Play("L02");
         }
