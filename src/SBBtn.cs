@@ -23,15 +23,15 @@ public class SBBtn : MonoBehaviour {
 
         if (sRedCount % 2 == 0)
         {
-            Vector3 localPosition = sRedBarier.transform.position;
+            Vector3 position = sRedBarier.transform.position;
 
             // Scale y and position y drop by the same amount each second, so the barrier shrinks
             // in 1 second per unit of height; it can overshoot slightly below 0.
             if (sRedBarier.transform.localScale.y > 0)
             {
                 sRedBarier.transform.localScale -= new Vector3(0, Time.deltaTime / changeTime, 0);
-                localPosition.y -= Time.deltaTime / changeTime;
-                sRedBarier.transform.position = localPosition;
+                position.y -= Time.deltaTime / changeTime;
+                sRedBarier.transform.position = position;
 
             } 
 

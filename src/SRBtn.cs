@@ -20,14 +20,14 @@ public class SRBtn : MonoBehaviour
         // shrinking. A second touch makes it odd and stops it.
         if (sRedCount % 2 == 0)
         {
-            Vector3 Temp = sRedBarier.transform.position;
+            Vector3 position = sRedBarier.transform.position;
             if (sRedBarier.transform.localScale.y > 0)
             {
                 sRedBarier.transform.localScale -= new Vector3(0, Time.deltaTime / changeTime, 0);
 
-                Temp.y -= Time.deltaTime / changeTime;
+                position.y -= Time.deltaTime / changeTime;
 
-                sRedBarier.transform.position = Temp;
+                sRedBarier.transform.position = position;
 
             }
 
