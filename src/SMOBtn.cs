@@ -38,13 +38,13 @@ public class SMOBtn : MonoBehaviour
         {
             for (int i = 0; i < vArray.Length; i++)
             {
-                Vector3 SizeVector = new Vector3(vArray[i], 0.18f, 0);
+                Vector3 vector = new Vector3(vArray[i], 0.18f, 0);
 
-                Debug.DrawRay(btn01.transform.position + SizeVector, Vector2.up * 0.5f, Color.red);
+                Debug.DrawRay(btn01.transform.position + vector, Vector2.up * 0.5f, Color.red);
 
                 // Three rays, at the centre and 0.3 to each side, start 0.18 above the button and
                 // reach 0.5 up. The first hero hit ends the loop.
-                RaycastHit2D hit = Physics2D.Raycast(btn01.transform.position + SizeVector, Vector2.up, 0.5f, myMask);
+                RaycastHit2D hit = Physics2D.Raycast(btn01.transform.position + vector, Vector2.up, 0.5f, myMask);
 
                 if (hit)
                 {
@@ -65,11 +65,11 @@ public class SMOBtn : MonoBehaviour
         {
             for (int i = 0; i < vArray.Length; i++)
             {
-                Vector3 SizeVector = new Vector3(vArray[i], 0.18f, 0);
+                Vector3 vector = new Vector3(vArray[i], 0.18f, 0);
 
-                Debug.DrawRay(btn02.transform.position + SizeVector, Vector2.up * 0.5f, Color.red);
+                Debug.DrawRay(btn02.transform.position + vector, Vector2.up * 0.5f, Color.red);
 
-                RaycastHit2D hit = Physics2D.Raycast(btn02.transform.position + SizeVector, Vector2.up, 0.5f, myMask);
+                RaycastHit2D hit = Physics2D.Raycast(btn02.transform.position + vector, Vector2.up, 0.5f, myMask);
 
                 if (hit)
                 {

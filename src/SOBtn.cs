@@ -28,12 +28,12 @@ public class SOBtn : MonoBehaviour
         sBool = false;
         for (int i = 0; i < vArray.Length; i++)
         {
-            Vector3 SizeVector = new Vector3(vArray[i], 0.18f, 0);
+            Vector3 vector = new Vector3(vArray[i], 0.18f, 0);
 
-            Debug.DrawRay(transform.position + SizeVector, Vector2.up * 0.5f, Color.red);
+            Debug.DrawRay(transform.position + vector, Vector2.up * 0.5f, Color.red);
 
             // The three rays start from this object's own position, 0.18 up, and reach 0.5 up.
-            RaycastHit2D hit = Physics2D.Raycast(transform.position + SizeVector, Vector2.up, 0.5f, myMask);
+            RaycastHit2D hit = Physics2D.Raycast(transform.position + vector, Vector2.up, 0.5f, myMask);
 
             if (hit)
             {

@@ -31,13 +31,13 @@ public class SPBtn : MonoBehaviour
         sBool = false;
         for (int i = 0; i < vArray.Length; i++)
         {
-            Vector3 SizeVector = new Vector3(vArray[i], 0.18f, 0);
+            Vector3 vector = new Vector3(vArray[i], 0.18f, 0);
 
-            Debug.DrawRay(transform.position + SizeVector, Vector2.up * 0.5f, Color.red);
+            Debug.DrawRay(transform.position + vector, Vector2.up * 0.5f, Color.red);
 
             // Rays are offset 0, 0.3 and -0.3 sideways, so an off-centre hero still presses the
             // button.
-            RaycastHit2D hit = Physics2D.Raycast(transform.position + SizeVector, Vector2.up, 0.5f, myMask);
+            RaycastHit2D hit = Physics2D.Raycast(transform.position + vector, Vector2.up, 0.5f, myMask);
 
             if (hit)
             {
